@@ -1,0 +1,18 @@
+/*
+ * Applies the Windows Forms start-up settings. It has to run before the first window is created,
+ * because SetCompatibleTextRenderingDefault throws after that.
+ */
+using System.Windows.Forms;
+
+namespace IPconfigTool
+{
+    internal static class ApplicationConfiguration
+    {
+        public static void Initialize()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.SetHighDpiMode(HighDpiMode.SystemAware);
+        }
+    }
+}
