@@ -2,6 +2,9 @@
  * Pairs an AES message encrypter with a built-in default key and a CRC-16 routine. This gives
  * SetKeyOperation and ApplyOperation one object for encrypting payloads and checksumming packets.
  */
+using System;
+using System.Configuration;
+
 namespace IPconfigTool
 {
     /// <summary>
@@ -17,7 +20,7 @@ namespace IPconfigTool
         {
             get;
             set;
-        }
+        } = Convert.FromBase64String(ConfigurationManager.AppSettings["EncryptionKey"]);
 
         public byte[] DefaultKey
         {
