@@ -10,6 +10,8 @@ namespace IPconfigTool
       private System.ComponentModel.IContainer components = null;
       private System.Windows.Forms.DataGridView grdItemsFound;
       private System.Windows.Forms.Button btnApply;
+      private System.Windows.Forms.Button btnOk;
+      private System.Windows.Forms.Button btnExit;
       private System.Windows.Forms.GroupBox grpConfiguration;
       private System.Windows.Forms.Label lblGateway;
       private System.Windows.Forms.Label lblSubnet;
@@ -57,8 +59,11 @@ namespace IPconfigTool
             colMac = new System.Windows.Forms.DataGridViewTextBoxColumn();
             colVersion = new System.Windows.Forms.DataGridViewTextBoxColumn();
             btnApply = new System.Windows.Forms.Button();
+            btnOk = new System.Windows.Forms.Button();
+            btnExit = new System.Windows.Forms.Button();
             grpConfiguration = new System.Windows.Forms.GroupBox();
             txtLocalPort = new NumericTextBox();
+            txtServerPort = new NumericTextBox();
             ipcGateway = new IPAddressControlLib.IPAddressControl();
             ipcSubnet = new IPAddressControlLib.IPAddressControl();
             ipcLocalIp = new IPAddressControlLib.IPAddressControl();
@@ -131,9 +136,30 @@ namespace IPconfigTool
             btnApply.UseVisualStyleBackColor = true;
             btnApply.Click += btnApply_Click;
             // 
+            // btnOk
+            // 
+            btnOk.Location = new System.Drawing.Point(471, 297);
+            btnOk.Name = "btnOk";
+            btnOk.Size = new System.Drawing.Size(70, 53);
+            btnOk.TabIndex = 7;
+            btnOk.Text = "OK";
+            btnOk.UseVisualStyleBackColor = true;
+            btnOk.Click += btnOk_Click;
+            // 
+            // btnExit
+            // 
+            btnExit.Location = new System.Drawing.Point(546, 297);
+            btnExit.Name = "btnExit";
+            btnExit.Size = new System.Drawing.Size(70, 53);
+            btnExit.TabIndex = 8;
+            btnExit.Text = "Exit";
+            btnExit.UseVisualStyleBackColor = true;
+            btnExit.Click += btnExit_Click;
+            // 
             // grpConfiguration
             // 
             grpConfiguration.Controls.Add(txtLocalPort);
+            grpConfiguration.Controls.Add(txtServerPort);
             grpConfiguration.Controls.Add(ipcGateway);
             grpConfiguration.Controls.Add(ipcSubnet);
             grpConfiguration.Controls.Add(ipcLocalIp);
@@ -160,6 +186,13 @@ namespace IPconfigTool
             txtLocalPort.Name = "txtLocalPort";
             txtLocalPort.Size = new System.Drawing.Size(136, 23);
             txtLocalPort.TabIndex = 16;
+            // 
+            // txtServerPort
+            // 
+            txtServerPort.Location = new System.Drawing.Point(168, 222);
+            txtServerPort.Name = "txtServerPort";
+            txtServerPort.Size = new System.Drawing.Size(136, 23);
+            txtServerPort.TabIndex = 18;
             // 
             // ipcGateway
             // 
@@ -332,6 +365,8 @@ namespace IPconfigTool
             Controls.Add(btnSearch);
             Controls.Add(grdItemsFound);
             Controls.Add(btnApply);
+            Controls.Add(btnOk);
+            Controls.Add(btnExit);
             Controls.Add(grpConfiguration);
             Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
             MaximizeBox = false;

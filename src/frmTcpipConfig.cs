@@ -431,7 +431,7 @@ namespace IPconfigTool
                     return;
                 selectedIp = ipcLocalIp.Text;
                 selectedPort = int.Parse(txtLocalPort.Text);
-                selectedSerialSpeed = int.Parse(cmbSpeed.Text);
+                selectedSerialSpeed = (int)Enum.Parse(typeof(eSerialSpeed), cmbSpeed.Text);
                 Close();
             }
             catch (Exception) { }
