@@ -1,0 +1,48 @@
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+using IPconfigTool;
+using Xunit;
+
+namespace IPconfigTool.Tests
+{
+    public class FormTests
+    {
+        [Fact]
+        public void TheSearchFillsTheGridAndARowFillsTheBoxes()
+        {
+            using (ModuleStandIn.Start())
+            {
+                frmTcpipConfig form = new frmTcpipConfig();
+                DataGridView grid = (DataGridView)form.Controls.Find("grdItemsFound", true).Single();
+                int rows = 0;
+                string[] boxes = null;
+                Stopwatch waited = Stopwatch.StartNew();
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (sender, e) =>
+                {
+                    // The search shown at start runs in a modal loop; the grid fills when it ends.
+                    if (grid.Rows.Count < 5 && waited.Elapsed.TotalSeconds < 60)
+                    {
+                        return;
+                    }
+                    timer.Stop();
+                    rows = grid.Rows.Count;
+                    DataGridViewRow imac = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (string)r.Cells["colMac"].Value == "00:08:DC:00:00:03");
+                    if (imac != null)
+                    {
+                        grid.CurrentCell = imac.Cells[0];
+                        boxes = new[] { "ipcLocalIp", "ipcSubnet", "ipcGateway", "txtLocalPort", "ipcServerIp", "cmbSpeed" }.Select(name => form.Controls.Find(name, true).Single().Text).ToArray();
+                    }
+                    form.Close();
+                };
+                form.Shown += (sender, e) => timer.Start();
+
+                Application.Run(form);
+
+                Assert.Equal(5, rows);
+                Assert.Equal(new[] { "192.168.20.13", "255.255.255.0", "192.168.20.250", "5000", "192.168.20.21", "Speed115200" }, boxes);
+            }
+        }
+    }
+}
