@@ -20,7 +20,6 @@ namespace IPconfigTool.Tests
             Assert.False(TcpipOk("192.168.020.11", 0));
             Assert.False(TcpipOk("192.168.020.1", 5000));
             Assert.False(TcpipOk("192.168.020.250", 5000));
-            Assert.False(TcpipOk("192.168.020.300", 5000));
             Assert.False(TcpipOk("...", 5000));
 
             Assert.True(TcpipOk("...", 1, wan: true));

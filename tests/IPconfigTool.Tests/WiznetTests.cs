@@ -28,7 +28,7 @@ namespace IPconfigTool.Tests
                     "00:08:DC:00:00:05 192.168.20.15 5002 1.2.5",
                 }, Wiznet.SearchNetworks().Select(n => $"{n.MacAddress} {n.IpAddress} {n.Port} {n.SoftwareVersion}").OrderBy(s => s));
 
-                Assert.Equal(4, Wiznet.SearchNetworks(eAcNetType.AC825).OfType<NonDBNetworkInfo>().Count());
+                Assert.Equal(new[] { IMIN, "00:08:DC:00:00:02", IMAC, IMAX }, Wiznet.SearchNetworks(eAcNetType.AC825).Select(n => n.MacAddress).OrderBy(m => m));
             }
         }
 
