@@ -13,7 +13,7 @@ namespace IPconfigTool
         {
             try
             {
-                if (!RegexHelper.IsIP(iPAddressControl.Text))
+                if (RegexHelper.IsIP(iPAddressControl.Text))
                 {
                     // With wan or b825 set, only num is checked and it must be positive.
                     if (wan || b825)
@@ -26,8 +26,7 @@ namespace IPconfigTool
                     {
                         byte b = byte.Parse(array[3]);
                         // The last octet must be from 2 to 249 (249 is also
-                        // eMaxValue.IpAddressMDN32). An octet over 255, such as "300", makes
-                        // byte.Parse throw, and the catch then gives false.
+                        // eMaxValue.IpAddressMDN32).
                         return b >= 2 && b <= 249 && num > 0;
                     }
                 }

@@ -243,7 +243,12 @@ namespace IPconfigTool
                 Array.Reverse(toConvert, 0, toConvert.Length);
                 return BitConverter.ToInt16(new List<byte>(toConvert).ToArray(), 0);
             }
-            set { Array.Copy(BitConverter.GetBytes(value), 0, Buffer, 37, 2); }
+            set
+            {
+                Byte[] toConvert = BitConverter.GetBytes(value);
+                Array.Reverse(toConvert, 0, toConvert.Length);
+                Array.Copy(toConvert, 0, Buffer, 37, 2);
+            }
         }
 
         [DataMember]

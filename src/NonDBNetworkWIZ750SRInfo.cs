@@ -507,6 +507,7 @@ namespace IPconfigTool
                 getApplyBuffer[8] = 0x0D;
                 getApplyBuffer[9] = 0x0A;
                 MacAddress = macAddress;
+                applyBuffMode = false;
                 return getApplyBuffer;
             }
             catch (Exception ex)

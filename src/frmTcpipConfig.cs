@@ -100,12 +100,10 @@ namespace IPconfigTool
                 {
                     #region nInfo Misc
                     if (nInfo == null)
+                        continue;
+                    if (nInfo is NonDBNetworkWIZ750SRInfo)
                     {
-                        if (nInfo is NonDBNetworkWIZ750SRInfo)
-                        {
-                            nInfo.HardwareType = eHardwareType.MDN32;
-                            continue;
-                        }
+                        nInfo.HardwareType = eHardwareType.MDN32;
                     }
                     else
                     {
@@ -119,7 +117,7 @@ namespace IPconfigTool
                     }
                     #endregion
                     if (incoming.ToArray().Where(p => p.MacAddress == nInfo.MacAddress && p.IpAddress == nInfo.IpAddress && p.Port == nInfo.Port).Count() > 0)
-                        return;
+                        continue;
                     incoming.Add(nInfo);
                     grdItemsFound.Rows.Add();
                     grdItemsFound.Rows[grdItemsFound.Rows.Count - 1].Tag = nInfo;

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IPconfigTool;
 using Xunit;
@@ -42,6 +44,22 @@ namespace IPconfigTool.Tests
 
                 Assert.Equal(5, rows);
                 Assert.Equal(new[] { "192.168.20.13", "255.255.255.0", "192.168.20.250", "5000", "192.168.20.21", "Speed115200" }, boxes);
+            }
+        }
+
+        [Fact]
+        public void TheGridSkipsARepeatedModuleAndAnEmptyEntryAndListsTheRest()
+        {
+            NonDBNetworkInfo imin = new NonDBNetworkInfo(new byte[49]) { Command = "IMIN", MacAddress = "00:08:DC:00:00:01" };
+            NonDBNetworkWIZ750SRInfo wiz = new NonDBNetworkWIZ750SRInfo("MA\0\b\u00DC\0\0\u0005\r\nMC00:08:DC:00:00:05\r\nVR1.2.5\r\nLI10.0.0.5\r\nLP5002\r\n");
+            using (frmTcpipConfig form = new frmTcpipConfig())
+            {
+                typeof(frmTcpipConfig).GetMethod("SearchFinish", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { new List<BaseNonDBNetworkInfo> { imin, imin, null, wiz } });
+                DataGridView grid = (DataGridView)form.Controls.Find("grdItemsFound", true).Single();
+
+                Assert.Equal(new object[] { imin, wiz }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Tag));
+                Assert.Equal(eHardwareType.MDN32, wiz.HardwareType);
             }
         }
     }

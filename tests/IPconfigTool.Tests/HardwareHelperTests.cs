@@ -12,18 +12,17 @@ namespace IPconfigTool.Tests
         }
 
         [Fact]
-        public void TcpipOkChecksOnlyTextThatIsNoPlainAddress()
+        public void TcpipOkAcceptsAnAddressWithAUsableLastOctetAndAPort()
         {
-            Assert.False(TcpipOk("192.168.20.11", 5000));
-
-            Assert.True(TcpipOk("192.168.020.11", 5000));
-            Assert.False(TcpipOk("192.168.020.11", 0));
-            Assert.False(TcpipOk("192.168.020.1", 5000));
-            Assert.False(TcpipOk("192.168.020.250", 5000));
+            Assert.True(TcpipOk("192.168.20.11", 5000));
+            Assert.False(TcpipOk("192.168.20.11", 0));
+            Assert.False(TcpipOk("192.168.20.1", 5000));
+            Assert.False(TcpipOk("192.168.20.250", 5000));
             Assert.False(TcpipOk("...", 5000));
 
-            Assert.True(TcpipOk("...", 1, wan: true));
-            Assert.False(TcpipOk("...", 0, wan: true));
+            Assert.True(TcpipOk("10.0.0.255", 1, wan: true));
+            Assert.False(TcpipOk("10.0.0.255", 0, wan: true));
+            Assert.False(TcpipOk("...", 1, wan: true));
         }
     }
 }

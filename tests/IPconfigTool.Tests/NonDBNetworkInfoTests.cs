@@ -47,6 +47,10 @@ namespace IPconfigTool.Tests
             Assert.Equal(new byte[] { 255, 255, 254, 0 }, buffer.Skip(15).Take(4));
             Assert.Equal(new byte[] { 0x12, 0x34 }, buffer.Skip(29).Take(2));
             Assert.Equal(0x1234, info.ServerPort);
+
+            info.DelimiterSize = 1;
+            Assert.Equal(new byte[] { 0x00, 0x01 }, buffer.Skip(37).Take(2));
+            Assert.Equal(1, info.DelimiterSize);
         }
 
         [Fact]

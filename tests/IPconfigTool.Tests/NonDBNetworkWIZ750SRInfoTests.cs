@@ -41,6 +41,9 @@ namespace IPconfigTool.Tests
             {
                 Assert.Contains("\r\n" + record + "\r\n", text);
             }
+            // The module's own settings read as before.
+            Assert.Equal("10.0.0.5", info.IpAddress);
+            Assert.Equal(5002, info.Port);
         }
     }
 }
