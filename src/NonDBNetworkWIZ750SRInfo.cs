@@ -215,7 +215,7 @@ namespace IPconfigTool
         {
             // The first two characters of the reply text.
             get { return bufferString.Substring(0, 2); }
-            set { Array.Copy(Encoding.ASCII.GetBytes(value), Buffer, Encoding.ASCII.GetBytes(value).Length); }
+            set { bufferString = value + bufferString.Substring(value.Length); }
         }
 
         [DataMember]
@@ -392,11 +392,15 @@ namespace IPconfigTool
                 if (applyBuffMode)
                 {
                     int lb = applyString.IndexOf(cmd);
+                    if (lb < 0)
+                        return "";
                     return applyString.Substring(lb + cmd.Length, applyString.IndexOf(TWO_POINTS, lb + 2) -(lb + cmd.Length));
                 }
                 else
                 {
                     int lb = bufferString.IndexOf(cmd);
+                    if (lb < 0)
+                        return "";
                     return bufferString.Substring(lb + cmd.Length, bufferString.IndexOf(TWO_POINTS, lb + 2) -(lb + cmd.Length));
                 }
             }

@@ -88,6 +88,7 @@ namespace IPconfigTool
                         BeginInvoke(new Action(() => { frm.Close(); }));
                 });
                 frm.ShowDialog();
+                frm.Dispose();
                 SearchFinishHandler(networks);
             }
             catch (Exception) { }
@@ -270,17 +271,18 @@ namespace IPconfigTool
                         BeginInvoke(new Action(() => { frm.Close(); }));
                 });
                 frm.ShowDialog();
+                frm.Dispose();
                 ApplyFinish();
             }
             catch (Exception) { }
             _apply = false;
         }
-        private void ApplyFinish()
+        private async void ApplyFinish()
         {
             try
             {
                 Cursor = Cursors.WaitCursor;
-                Thread.Sleep(6000);
+                await Task.Delay(6000);
                 Cursor = Cursors.Default;
                 DoSearch();
             }
@@ -361,7 +363,7 @@ namespace IPconfigTool
                 if (nInfo.HardwareType != eHardwareType.AC825)
                 {
                     cmbSpeed.Visible = true;
-                    lblSerialSpeed.Visible = false;
+                    lblSerialSpeed.Visible = true;
                 }
                 else
                 {
