@@ -25,9 +25,8 @@ namespace IPconfigTool
                     if (array.Length == 4)
                     {
                         byte b = byte.Parse(array[3]);
-                        // The last octet must be from 2 to 249 (249 is also
-                        // eMaxValue.IpAddressMDN32).
-                        return b >= 2 && b <= 249 && num > 0;
+                        // The last octet must be from 2 to 249.
+                        return b >= 2 && b <= (int)eMaxValue.IpAddressMDN32 && num > 0;
                     }
                 }
             }

@@ -163,8 +163,7 @@ namespace IPconfigTool
         {
             get
             {
-                int num = (int)Buffer[31];
-                if (Enum.IsDefined(typeof(eSerialSpeed), num))
+                if (Enum.IsDefined(typeof(eSerialSpeed), (int)Buffer[31]))
                 {
                     return (eSerialSpeed)Buffer[31];
                 }
@@ -205,7 +204,7 @@ namespace IPconfigTool
             {
                 Byte[] toConvert = new List<byte>(Buffer).GetRange(39, 2).ToArray();
                 Array.Reverse(toConvert, 0, toConvert.Length);
-                return BitConverter.ToInt16(new List<byte>(toConvert).ToArray(), 0);
+                return BitConverter.ToInt16(toConvert, 0);
             }
             set
             {
@@ -224,7 +223,7 @@ namespace IPconfigTool
             {
                 Byte[] toConvert = new List<byte>(Buffer).GetRange(41, 2).ToArray();
                 Array.Reverse(toConvert, 0, toConvert.Length);
-                return BitConverter.ToInt16(new List<byte>(toConvert).ToArray(), 0);
+                return BitConverter.ToInt16(toConvert, 0);
             }
             set
             {
@@ -241,7 +240,7 @@ namespace IPconfigTool
             {
                 Byte[] toConvert = new List<byte>(Buffer).GetRange(37, 2).ToArray();
                 Array.Reverse(toConvert, 0, toConvert.Length);
-                return BitConverter.ToInt16(new List<byte>(toConvert).ToArray(), 0);
+                return BitConverter.ToInt16(toConvert, 0);
             }
             set
             {
@@ -256,8 +255,7 @@ namespace IPconfigTool
         {
             get
             {
-                int num = Buffer[10];
-                if (Enum.IsDefined(typeof(eMode), num))
+                if (Enum.IsDefined(typeof(eMode), (int)Buffer[10]))
                 {
                     return (eMode)Buffer[10];
                 }
@@ -278,8 +276,7 @@ namespace IPconfigTool
         {
             get
             {
-                int num = Buffer[46];
-                if (Enum.IsDefined(typeof(eDhcpOption), num))
+                if (Enum.IsDefined(typeof(eDhcpOption), (int)Buffer[46]))
                 {
                     return (eDhcpOption)Buffer[46];
                 }
@@ -300,8 +297,7 @@ namespace IPconfigTool
         {
             get
             {
-                int num = Buffer[35];
-                if (Enum.IsDefined(typeof(eFlowControl), num))
+                if (Enum.IsDefined(typeof(eFlowControl), (int)Buffer[35]))
                 {
                     return (eFlowControl)Buffer[35];
                 }
@@ -322,8 +318,7 @@ namespace IPconfigTool
         {
             get
             {
-                int num = Buffer[32];
-                if (Enum.IsDefined(typeof(eSerialDataSize), num))
+                if (Enum.IsDefined(typeof(eSerialDataSize), (int)Buffer[32]))
                 {
                     return (eSerialDataSize)Buffer[32];
                 }
@@ -344,8 +339,7 @@ namespace IPconfigTool
         {
             get
             {
-                int num = Buffer[33];
-                if (Enum.IsDefined(typeof(eParity), num))
+                if (Enum.IsDefined(typeof(eParity), (int)Buffer[33]))
                 {
                     return (eParity)Buffer[33];
                 }
@@ -462,10 +456,10 @@ namespace IPconfigTool
                         isConfigured = this.IsConfiguredPartA() && this.FlowControl == eFlowControl.None;
                         break;
                     case eHardwareType.MDIP32:
-                        isConfigured = this.IsConfiguredPartB() && this.FlowControl == eFlowControl.CTS_RTS_OLD && !(this.Buffer[14] > 249);
+                        isConfigured = this.IsConfiguredPartB() && this.FlowControl == eFlowControl.CTS_RTS_OLD && !(this.Buffer[14] > (int)eMaxValue.IpAddressMDN32);
                         break;
                     case eHardwareType.MDN32:
-                        isConfigured = this.IsConfiguredPartB() && (int)this.FlowControl == 0 && !(this.Buffer[14] > 249);
+                        isConfigured = this.IsConfiguredPartB() && this.FlowControl == eFlowControl.None && !(this.Buffer[14] > (int)eMaxValue.IpAddressMDN32);
                         break;
                     case eHardwareType.HLX20:
                         isConfigured = this.IsConfiguredHLX();
@@ -478,7 +472,7 @@ namespace IPconfigTool
                 }
                 // An "IMAX" reply returns here, before the tail check and without changing any
                 // bytes.
-                if (Command == "IMAX")
+                if (Command == NonDBNetworkInfo_Consts.Commands.IMAX)
                     return isConfigured;
                 // Any nonzero byte past offset 48 marks the module as not configured and is
                 // cleared in place, so a second call on the same buffer can pass where the first
@@ -513,12 +507,12 @@ namespace IPconfigTool
         {
             switch (nInfo.Command)
             {
-                case "MA":
+                case NonDBNetworkInfo_Consts.Commands.MA:
                     return eHardwareType.MDN32;
-                case "IMAV":
+                case NonDBNetworkInfo_Consts.Commands.IMAV:
                     return eHardwareType.AC525;
-                case "IMAC":
-                case "IMAX":
+                case NonDBNetworkInfo_Consts.Commands.IMAC:
+                case NonDBNetworkInfo_Consts.Commands.IMAX:
                     return eHardwareType.AC825;
                 default:
                     if (nInfo.DebugCode == eDebugCode.HLX20)
@@ -529,7 +523,7 @@ namespace IPconfigTool
                     break;
             }
 
-            if ((int)nInfo.FlowControl != 0)
+            if (nInfo.FlowControl != eFlowControl.None)
             {
                 return eHardwareType.MDIP32;
             }
@@ -540,7 +534,7 @@ namespace IPconfigTool
         /// <summary>
         /// Shared base rule: the module's IP must equal its server address. Modules that
         /// MDN32WithDHCPofMileren accepts must be in Server mode; all others must be in Mixed mode
-        /// with a DHCP option of 0.
+        /// with DHCP off.
         /// </summary>
         private Boolean IsConfiguredPartA()
         {
@@ -548,23 +542,23 @@ namespace IPconfigTool
             {
                 return Mode == eMode.Server && IpAddress == ServerAddress;
             }
-            return Mode == eMode.Mixed && (int)DhcpOption == 0 && IpAddress == ServerAddress;
+            return Mode == eMode.Mixed && DhcpOption == eDhcpOption.Off && IpAddress == ServerAddress;
         }
 
         /// <summary>
         /// Adds fixed serial and packing rules to part A: debug off, UDP option 0, delimiter time
         /// 1, idle time 600, no size or character delimiter, one of four baud rates, 8 data bits,
-        /// parity 0 and one stop bit.
+        /// no parity and one stop bit.
         /// </summary>
         private Boolean IsConfiguredPartB()
         {
-            if (IsConfiguredPartA() && DebugCode == eDebugCode.Off && UdpOption == 0 && DelimiterTime == 1 && DelimiterIdleTime == 600 && DelimiterSize == 0 && DelimiterChar == 0)
+            if (IsConfiguredPartA() && DebugCode == eDebugCode.Off && UdpOption == NonDBNetworkInfo_Consts.UDP_OPTION && DelimiterTime == NonDBNetworkInfo_Consts.DELIMITER_TIME && DelimiterIdleTime == NonDBNetworkInfo_Consts.DELIMITER_IDLE_TIME && DelimiterSize == NonDBNetworkInfo_Consts.DELIMITER_SIZE && DelimiterChar == NonDBNetworkInfo_Consts.DELIMITER_CHAR)
             {
                 if (SerialSpeed == eSerialSpeed.Speed115200 || SerialSpeed == eSerialSpeed.Speed57600 || SerialSpeed == eSerialSpeed.Speed19200 || SerialSpeed == eSerialSpeed.Speed9600)
                 {
-                    if (SerialDataSize == eSerialDataSize.Size8Bit && (int)Parity == 0)
+                    if (SerialDataSize == eSerialDataSize.Size8Bit && Parity == eParity.No)
                     {
-                        return StopBit == 1;
+                        return StopBit == NonDBNetworkInfo_Consts.STOP_BIT;
                     }
                 }
             }
@@ -573,21 +567,21 @@ namespace IPconfigTool
         }
 
         /// <summary>
-        /// HLX20 rule set: mode Mixed, Server or 0; DHCP 0 or On; HLX20 debug code; UDP option and
-        /// all delimiter values 0; one of eight baud rates; 8 data bits, parity 0, one stop bit and
-        /// no flow control.
+        /// HLX20 rule set: mode Mixed, Server or Client; DHCP Off or On; HLX20 debug code; UDP
+        /// option and all delimiter values 0; one of eight baud rates; 8 data bits, no parity, one
+        /// stop bit and no flow control.
         /// </summary>
         private Boolean IsConfiguredHLX()
         {
-            if (Mode == eMode.Mixed || Mode == eMode.Server || (int)Mode == 0)
+            if (Mode == eMode.Mixed || Mode == eMode.Server || Mode == eMode.Client)
             {
-                if ((int)DhcpOption == 0 || DhcpOption == eDhcpOption.On)
+                if (DhcpOption == eDhcpOption.Off || DhcpOption == eDhcpOption.On)
                 {
                     if (DebugCode == eDebugCode.HLX20 && UdpOption == 0 && DelimiterTime == 0 && DelimiterIdleTime == 0 && DelimiterSize == 0 && DelimiterChar == 0)
                     {
                         if (SerialSpeed == eSerialSpeed.Speed115200 || SerialSpeed == eSerialSpeed.Speed57600 || SerialSpeed == eSerialSpeed.Speed19200 || SerialSpeed == eSerialSpeed.Speed9600 || SerialSpeed == eSerialSpeed.Speed38400 || SerialSpeed == eSerialSpeed.Speed1200 || SerialSpeed == eSerialSpeed.Speed2400 || SerialSpeed == eSerialSpeed.Speed4800)
                         {
-                            if (SerialDataSize == eSerialDataSize.Size8Bit && (int)Parity == 0 && StopBit == 1)
+                            if (SerialDataSize == eSerialDataSize.Size8Bit && Parity == eParity.No && StopBit == 1)
                             {
                                 return FlowControl == eFlowControl.None;
                             }

@@ -42,7 +42,8 @@ namespace IPconfigTool
         CarParkingGroupAC825 = 255,
         DualAuthenticationReadersInNetwork = 30,
         /// <summary>
-        /// 249 is also the highest last octet that HardwareHelper.TCPIP_OK accepts.
+        /// The highest last octet of a module's IP address that HardwareHelper.TCPIP_OK and
+        /// NonDBNetworkInfo.IsConfigured accept.
         /// </summary>
         IpAddressMDN32 = 249,
         AccessLevel = 10,
