@@ -1,14 +1,14 @@
 /*
  * Models a module whose settings travel as ASCII text: records separated by CR LF, each a
  * two-letter code followed by its value. GetField and SetField find and rewrite one record,
- * working on bufferString normally, and on applyString, a copy of the WIZValidValue.ApplyString
- * template, while applyBuffMode is set. Typed properties parse or format these text values, and
- * some setters write several records at once so the paired IP and port values stay equal.
+ * working on bufferString normally, and on applyString, which starts as the
+ * WIZValidValue.ApplyString template, while applyBuffMode is set. Typed properties parse or
+ * format these text values, and some setters write several records at once so the paired IP and
+ * port values stay equal.
  * IsConfigured checks the device's text against fixed rules and then against the template, and
  * ApplyBuffer fills the template with new settings and returns it as a packet carrying the MAC as
  * raw bytes.
  */
-using IPconfigTool;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,7 +54,7 @@ namespace IPconfigTool
         /// The CR LF separator placed before every record code and searched for to find where a
         /// value ends.
         /// </summary>
-        const String TWO_POINTS = "\r\n";
+        const String CRLF = "\r\n";
         const String MAC_address = "MC";
         const String Firmware_version = "VR";
         const String Static_DHCP = "IM";
@@ -94,15 +94,14 @@ namespace IPconfigTool
             }
             set
             {
-                int op = (int)value;
-                SetField(Network_operation_mode, op.ToString());
+                SetField(Network_operation_mode, ((int)value).ToString());
             }
         }
         [DataMember]
         public override string ServerIP {
             get
             {
-                return GetField(Remote_host_IP_address_Domain);;
+                return GetField(Remote_host_IP_address_Domain);
             }
             set
             {
@@ -171,7 +170,7 @@ namespace IPconfigTool
             get
             {
 
-                return GetField(Local_IP_address); ;
+                return GetField(Local_IP_address);
             }
             // Writes the local IP, remote host and DNS records together, which is what
             // IsConfigured requires them to be.
@@ -304,7 +303,7 @@ namespace IPconfigTool
         }
         public override byte[] FIND_STRING()
         {
-            return HehadecimalStringToArray(WIZValidValue.FIND_WIZNET_WIZ750SR);
+            return HexadecimalStringToArray(WIZValidValue.FIND_WIZNET_WIZ750SR);
         }
         /// <summary>
         /// Checks in order: address formats, a positive port, equal IP, remote host and DNS records
@@ -347,7 +346,7 @@ namespace IPconfigTool
                                     // the template's values, which gives a list in the same order
                                     // as currlst.
                                     applyBuffMode = true;
-                                    applyString = (string)WIZValidValue.ApplyString.Clone();
+                                    applyString = WIZValidValue.ApplyString;
                                     
                                     foreach (string x in FieldsStrings)
                                     {
@@ -388,20 +387,20 @@ namespace IPconfigTool
         {
             try
             {
-                cmd = TWO_POINTS + cmd;
+                cmd = CRLF + cmd;
                 if (applyBuffMode)
                 {
                     int lb = applyString.IndexOf(cmd);
                     if (lb < 0)
                         return "";
-                    return applyString.Substring(lb + cmd.Length, applyString.IndexOf(TWO_POINTS, lb + 2) -(lb + cmd.Length));
+                    return applyString.Substring(lb + cmd.Length, applyString.IndexOf(CRLF, lb + 2) -(lb + cmd.Length));
                 }
                 else
                 {
                     int lb = bufferString.IndexOf(cmd);
                     if (lb < 0)
                         return "";
-                    return bufferString.Substring(lb + cmd.Length, bufferString.IndexOf(TWO_POINTS, lb + 2) -(lb + cmd.Length));
+                    return bufferString.Substring(lb + cmd.Length, bufferString.IndexOf(CRLF, lb + 2) -(lb + cmd.Length));
                 }
             }
             catch (Exception ex)
@@ -421,11 +420,11 @@ namespace IPconfigTool
             {
                 if (applyBuffMode)
                 {
-                    applyString = applyString.Replace(TWO_POINTS + cmd + GetField(cmd) + TWO_POINTS, TWO_POINTS + cmd + field + TWO_POINTS);
+                    applyString = applyString.Replace(CRLF + cmd + GetField(cmd) + CRLF, CRLF + cmd + field + CRLF);
                 }
                 else
                 {
-                    bufferString = bufferString.Replace(TWO_POINTS + cmd + GetField(cmd) + TWO_POINTS, TWO_POINTS + cmd + field + TWO_POINTS);
+                    bufferString = bufferString.Replace(CRLF + cmd + GetField(cmd) + CRLF, CRLF + cmd + field + CRLF);
                 }
             }
             catch (Exception ex)
@@ -482,7 +481,7 @@ namespace IPconfigTool
         /// Turns pairs of hex digits into bytes, for example "0A1B" into 0x0A, 0x1B; an odd-length
         /// string makes the last Substring throw.
         /// </summary>
-        private Byte[] HehadecimalStringToArray(String str)
+        private Byte[] HexadecimalStringToArray(String str)
         {
             return Enumerable.Range(0, str.Length)
                     .Where(x => x % 2 == 0)
@@ -490,7 +489,7 @@ namespace IPconfigTool
                     .ToArray();
         }
         /// <summary>
-        /// Starts from a fresh copy of the template, sets each setting through the properties in
+        /// Starts again from the template, sets each setting through the properties in
         /// template mode, then encodes the text. The MAC is written as six raw bytes at offsets
         /// 2-7, followed by CR LF at 8-9, so the template text must be at least 10 characters long.
         /// </summary>
@@ -498,7 +497,7 @@ namespace IPconfigTool
         {
             try
             {
-                applyString = (string)WIZValidValue.ApplyString.Clone();
+                applyString = WIZValidValue.ApplyString;
                 applyBuffMode = true;
                 IpAddress = ipAddress;
                 Port = port;
@@ -506,7 +505,7 @@ namespace IPconfigTool
                 SubnetMask = subnetMask;
                 SerialSpeed = serialSpeed;
                 InactivityTimer = InactivityTimerFromSWSettings;
-                Byte[] getApplyBuffer = Encoding.ASCII.GetBytes(applyString.ToCharArray());
+                Byte[] getApplyBuffer = Encoding.ASCII.GetBytes(applyString);
                 Array.Copy(PacketHelper.MacToBytes(macAddress), 0, getApplyBuffer, 2, 6);
                 getApplyBuffer[8] = 0x0D;
                 getApplyBuffer[9] = 0x0A;
