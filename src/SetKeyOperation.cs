@@ -92,8 +92,8 @@ namespace IPconfigTool
                     ms.WriteBuffer(macBytes);
 
                     byte[] msgBytes = CurrentKey.Concat(NewKey).ToArray<byte>();
-                    byte[] ecncryptedMessageBytes = Encryptor.Encrypt(msgBytes);
-                    ms.WriteBuffer(ecncryptedMessageBytes);
+                    byte[] encryptedMessageBytes = Encryptor.Encrypt(msgBytes);
+                    ms.WriteBuffer(encryptedMessageBytes);
                     
                     // The CRC covers every byte written so far, so it must be appended last.
                     // BitConverter writes it in the machine's byte order.
@@ -140,19 +140,19 @@ namespace IPconfigTool
 
                 int KEYC_COMMAND_SIZE = NonDBNetworkInfo_Consts.Commands.KEYC.Length;
 
-                int WIZ750SR_MAC_SIZE = 6;
+                int MAC_SIZE = 6;
 
                 int TOTAL_KEY_SIZE = 32;
 
                 // KEYR and NACK are as long as KEYC, so the same length reads the command word of
                 // any reply.
-                string commmand = Encoding.ASCII.GetString(arg.Buffer, 0, KEYC_COMMAND_SIZE);
+                string command = Encoding.ASCII.GetString(arg.Buffer, 0, KEYC_COMMAND_SIZE);
 
-                if (commmand != NonDBNetworkInfo_Consts.Commands.KEYR)
+                if (command != NonDBNetworkInfo_Consts.Commands.KEYR)
                 {
                     ErrorReason = "Uknown response command";
 
-                    if (commmand == NonDBNetworkInfo_Consts.Commands.NACK)
+                    if (command == NonDBNetworkInfo_Consts.Commands.NACK)
                     {
                         // Byte 4 holds the reason code. A value outside eNackReason, such as 7,
                         // comes out as the text "7".
@@ -164,7 +164,7 @@ namespace IPconfigTool
 
                 // The reply mirrors the request: the command at bytes 0-3, the MAC at bytes 4-9,
                 // then 32 encrypted key bytes at 10-41.
-                string responseMac = PacketHelper.BytesToMac(arg.Buffer.Skip(KEYC_COMMAND_SIZE).Take(WIZ750SR_MAC_SIZE).ToArray<byte>());
+                string responseMac = PacketHelper.BytesToMac(arg.Buffer.Skip(KEYC_COMMAND_SIZE).Take(MAC_SIZE).ToArray<byte>());
 
                 if (responseMac != MacAddress)
                 {
@@ -173,11 +173,11 @@ namespace IPconfigTool
                     return;
                 }
 
-                byte[] encripted = Encryptor.Decrypt(arg.Buffer.Skip(KEYC_COMMAND_SIZE + WIZ750SR_MAC_SIZE).Take(TOTAL_KEY_SIZE).ToArray<byte>());
+                byte[] decrypted = Encryptor.Decrypt(arg.Buffer.Skip(KEYC_COMMAND_SIZE + MAC_SIZE).Take(TOTAL_KEY_SIZE).ToArray<byte>());
 
                 // Succeeds only when the decrypted bytes the device sends back equal exactly the
                 // requested new key.
-                KeyChanged = encripted.SequenceEqual(NewKey);
+                KeyChanged = decrypted.SequenceEqual(NewKey);
 
                 ErrorReason = KeyChanged ? string.Empty : "Unknown encryption";
             }

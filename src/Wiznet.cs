@@ -35,16 +35,16 @@ namespace IPconfigTool
                 {
                     var srchOper = new SearchOperation(net);
 
-                    var c1 = srchOper.DoSearchOperation();
+                    var found = srchOper.DoSearchOperation();
 
-                    if (c1 != null && c1.Any())
+                    if (found != null && found.Any())
                     {
-                        foreach (var cur in c1.Where(n => n is NonDBNetworkWIZ750SRInfo))
+                        foreach (var cur in found.OfType<NonDBNetworkWIZ750SRInfo>())
                         {
-                            ((NonDBNetworkWIZ750SRInfo)cur).InactivityTimerFromSWSettings = 60;
+                            cur.InactivityTimerFromSWSettings = NonDBNetworkWIZ750SRInfo.DEFAULT_INACTIVITY_TIMER;
                         }
 
-                        res.AddRange(c1);
+                        res.AddRange(found);
                     }
                 }
                 catch (Exception)
@@ -61,7 +61,7 @@ namespace IPconfigTool
             {
                 if (entity is NonDBNetworkWIZ750SRInfo)
                 {
-                    ((NonDBNetworkWIZ750SRInfo)entity).InactivityTimerFromSWSettings = 60;
+                    ((NonDBNetworkWIZ750SRInfo)entity).InactivityTimerFromSWSettings = NonDBNetworkWIZ750SRInfo.DEFAULT_INACTIVITY_TIMER;
                 }
 
                 // Only the default branch exists, so every command goes through ApplyOperation.
@@ -107,16 +107,16 @@ namespace IPconfigTool
                 return false;
             }
 
-            var cnf = new SetKeyOperation(info);
-            var key = new UdpProtocolEncryptor();
+            var setKeyOperation = new SetKeyOperation(info);
+            var encryptor = new UdpProtocolEncryptor();
 
             // The module is asked to move from the encryptor's Key to its DefaultKey. A false
             // result also covers any exception inside DoSetKeyOperation.
-            cnf.Encryptor = key;
-            cnf.CurrentKey = key.Key;
-            cnf.NewKey = key.DefaultKey;
+            setKeyOperation.Encryptor = encryptor;
+            setKeyOperation.CurrentKey = encryptor.Key;
+            setKeyOperation.NewKey = encryptor.DefaultKey;
 
-            return cnf.DoSetKeyOperation();
+            return setKeyOperation.DoSetKeyOperation();
         }
     }
 }
