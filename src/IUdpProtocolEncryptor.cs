@@ -5,7 +5,7 @@
 namespace IPconfigTool
 {
     /// <summary>
-    /// Provides encrption for protocol messages
+    /// Provides encryption for protocol messages
     /// </summary>
     public interface IUdpProtocolEncryptor
     {

@@ -8,7 +8,7 @@ using System.Configuration;
 namespace IPconfigTool
 {
     /// <summary>
-    /// Provides encrption for protocol messages
+    /// Provides encryption for protocol messages
     /// </summary>
     internal class UdpProtocolEncryptor : IUdpProtocolEncryptor
     {
@@ -69,7 +69,7 @@ namespace IPconfigTool
                     CRCValue = (ushort)((CRCValue & 0x8000) != 0 ? (CRCValue << 1) ^ 0x1021 : CRCValue << 1);
                 }
             }
-            return (ushort)(CRCValue & 65535);
+            return CRCValue;
         }
     }
 }
