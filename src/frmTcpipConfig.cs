@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -108,16 +107,13 @@ namespace IPconfigTool
                     }
                     else
                     {
-                        if(!(nInfo is NonDBNetworkWIZ750SRInfo))
-                        {
-                            if((NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo) != eHardwareType.AC525) && (NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo) != eHardwareType.MDIP32) && (NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo) != eHardwareType.MDN32))
-                                nInfo.HardwareType = NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo);
-                            if (NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo) != eHardwareType.AC825)
-                                nInfo.HardwareType = NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo);
-                        }
+                        if((NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo) != eHardwareType.AC525) && (NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo) != eHardwareType.MDIP32) && (NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo) != eHardwareType.MDN32))
+                            nInfo.HardwareType = NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo);
+                        if (NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo) != eHardwareType.AC825)
+                            nInfo.HardwareType = NonDBNetworkInfo.GetHardwareType(nInfo as NonDBNetworkInfo);
                     }
                     #endregion
-                    if (incoming.ToArray().Where(p => p.MacAddress == nInfo.MacAddress && p.IpAddress == nInfo.IpAddress && p.Port == nInfo.Port).Count() > 0)
+                    if (incoming.Any(p => p.MacAddress == nInfo.MacAddress && p.IpAddress == nInfo.IpAddress && p.Port == nInfo.Port))
                         continue;
                     incoming.Add(nInfo);
                     grdItemsFound.Rows.Add();
@@ -233,30 +229,30 @@ namespace IPconfigTool
                 
 
                 #region Parameters
-                eSerialSpeed eSerialSpeed = (eSerialSpeed)Enum.Parse(typeof(eSerialSpeed), cmbSpeed.SelectedItem.ToString());
-                eMode eMode = eMode.Mixed;
-                eDhcpOption eDhcpOption = eDhcpOption.Off;
+                eSerialSpeed serialSpeed = (eSerialSpeed)Enum.Parse(typeof(eSerialSpeed), cmbSpeed.SelectedItem.ToString());
+                eMode mode = eMode.Mixed;
+                eDhcpOption dhcpOption = eDhcpOption.Off;
                 int port = int.Parse(txtLocalPort.Text);
-                int portS = port;
-                string ServerIP = ipcServerIp.Text;
+                int serverPort = port;
+                string serverIp = ipcServerIp.Text;
                 BaseNonDBNetworkInfo nInfo = (BaseNonDBNetworkInfo)grdItemsFound.SelectedRows[0].Tag;
                 if (nInfo.HardwareType == eHardwareType.AC825)
                 {
-                    eDhcpOption = eDhcpOption.Off;
-                    portS = port + 1;
+                    dhcpOption = eDhcpOption.Off;
+                    serverPort = port + 1;
                 }
                 else if (nInfo is NonDBNetworkInfo && (nInfo as NonDBNetworkInfo).MDN32WithDHCPofMileren())
                 {
-                    eMode = eMode.Server;
+                    mode = eMode.Server;
                 }
                 #endregion
                 frm = new frmStatus();
                 frm.Location = new Point(Location.X + ((Size.Width - frm.Size.Width) >> 1), Location.Y + (Size.Height >> 1));
-                var NtIn = CreateNonDBNetworkInfo((BaseNonDBNetworkInfo)grdItemsFound.SelectedRows[0].Tag, this.ipcLocalIp.Text, this.ipcSubnet.Text, this.ipcGateway.Text, port, ServerIP, portS, eSerialSpeed, eMode, nInfo.HardwareType, eDhcpOption);
+                var networkInfo = CreateNonDBNetworkInfo(nInfo, this.ipcLocalIp.Text, this.ipcSubnet.Text, this.ipcGateway.Text, port, serverIp, serverPort, serialSpeed, mode, nInfo.HardwareType, dhcpOption);
                 _apply = false;
                 try
                 {
-                    string result = Wiznet.ConfigureNetwork(NtIn);
+                    string result = Wiznet.ConfigureNetwork(networkInfo);
                     if (result != null)
                     {
                         if (result != "true")
@@ -289,14 +285,14 @@ namespace IPconfigTool
             catch (Exception) { }
         }
 
-        private BaseNonDBNetworkInfo CreateNonDBNetworkInfo(BaseNonDBNetworkInfo basenet, string ipcLocalIp, string ipcSubnet, string ipcGateway, int port, string ServerIP, int portS, eSerialSpeed speed, eMode mode, eHardwareType hardwareType, eDhcpOption DHCP)
+        private BaseNonDBNetworkInfo CreateNonDBNetworkInfo(BaseNonDBNetworkInfo basenet, string localIp, string subnetMask, string gatewayAddress, int port, string serverIp, int serverPort, eSerialSpeed speed, eMode mode, eHardwareType hardwareType, eDhcpOption dhcpOption)
         {
             if (basenet is NonDBNetworkInfo)
             {
                 var netInfo = new NonDBNetworkInfo();
                 try
                 {
-                    netInfo.HardwareType = (eHardwareType)Enum.Parse(typeof(eHardwareType), hardwareType.ToString(CultureInfo.InvariantCulture));
+                    netInfo.HardwareType = hardwareType;
                     if ((netInfo.HardwareType == eHardwareType.MDIP32 || netInfo.HardwareType == eHardwareType.MDN32)
                         && basenet.Buffer.Length > 49 && basenet.Buffer.Length < 100)
                     {
@@ -307,16 +303,16 @@ namespace IPconfigTool
                     {
                         netInfo.Buffer = basenet.Buffer;
                     }
-                    netInfo.IpAddress = (ipcLocalIp);
-                    netInfo.SubnetMask = (ipcSubnet);
-                    netInfo.GatewayAddress = (ipcGateway);
+                    netInfo.IpAddress = localIp;
+                    netInfo.SubnetMask = subnetMask;
+                    netInfo.GatewayAddress = gatewayAddress;
                     netInfo.Port = port;
-                    netInfo.ServerIP = ServerIP;
-                    netInfo.ServerAddress = ServerIP;
-                    netInfo.ServerPort = portS;
+                    netInfo.ServerIP = serverIp;
+                    netInfo.ServerAddress = serverIp;
+                    netInfo.ServerPort = serverPort;
                     netInfo.SerialSpeed = speed;
                     netInfo.Mode = mode;
-                    netInfo.DhcpOption = DHCP;
+                    netInfo.DhcpOption = dhcpOption;
                 }
                 catch (Exception) { }
                 return netInfo;
@@ -326,9 +322,9 @@ namespace IPconfigTool
                 var netInfo = new NonDBNetworkWIZ750SRInfo((basenet as NonDBNetworkWIZ750SRInfo).BufferString);
                 try
                 {
-                    netInfo.IpAddress = (ipcLocalIp);
-                    netInfo.SubnetMask = (ipcSubnet);
-                    netInfo.GatewayAddress = (ipcGateway);
+                    netInfo.IpAddress = localIp;
+                    netInfo.SubnetMask = subnetMask;
+                    netInfo.GatewayAddress = gatewayAddress;
                     netInfo.Port = port;
                     netInfo.SerialSpeed = speed;
                     netInfo.InactivityTimerFromSWSettings = (basenet as NonDBNetworkWIZ750SRInfo).InactivityTimerFromSWSettings;
